@@ -1,0 +1,5 @@
+using Edelweiss.DecalSystem;
+
+public class DS_SkinnedDecalProjectorGroup : SkinnedDecalProjectorGroup
+{
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using Edelweiss.DecalSystem;
+
+public class DS_SkinnedDecals : SkinnedDecals
+{
+    protected override SkinnedDecalsMeshRenderer AddSkinnedDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
+    {
+        SkinnedDecalsMeshRenderer cSkinnedDecalsMeshRenderer = a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
+        return cSkinnedDecalsMeshRenderer;
+    }
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class type3Script : MonoBehaviour {
+	
+	public GameObject type3Spark1;
+	public GameObject type3Spark2;
+	public GameObject MGIcon;
+	float sparkMoveSpeed;
+	float posX;
+	float posY;
+	// Use this for initialization
+	void Start () {
+		posX=transform.position.x;
+		posY=transform.position.y-0.9f;
+		print("pos::"+posX+"::"+posY);
+		scaleOut();
+		sparkMoveSpeed=1f;
+		moveTo1();
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	public void scaleIn(){
+		Invoke("scaleOut",0.5f);
+		iTween.ScaleTo ( MGIcon,  iTween.Hash( "x",1, "y",1,"time",0.5f ,"easetype",iTween.EaseType.linear ));
+
+	}
+	public void scaleOut(){
+		Invoke("scaleIn",0.5f);
+		iTween.ScaleTo ( MGIcon,  iTween.Hash( "x",.7f, "y",.7f,"time",0.5f ,"easetype",iTween.EaseType.linear ));
+		
+	}
+	
+	public void moveTo1(){
+		Invoke("moveTo2",sparkMoveSpeed);
+		iTween.MoveTo(type3Spark1,iTween.Hash("x",posX-1.18f,"time",sparkMoveSpeed,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(type3Spark2,iTween.Hash("x",posX+1.13f,"time",sparkMoveSpeed,"easetype",iTween.EaseType.linear));
+	}
+	public void moveTo2(){
+		Invoke("moveTo3",sparkMoveSpeed/2);
+		iTween.MoveTo(type3Spark1,iTween.Hash("y",posY+0.48f,"time",sparkMoveSpeed/2,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(type3Spark2,iTween.Hash("y",posY+0.48f,"time",sparkMoveSpeed/2,"easetype",iTween.EaseType.linear));
+	}
+	public void moveTo3(){
+		Invoke("moveTo4",sparkMoveSpeed);
+		iTween.MoveTo(type3Spark1,iTween.Hash("x",posX+1.13f,"time",sparkMoveSpeed,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(type3Spark2,iTween.Hash("x",posX-1.18f,"time",sparkMoveSpeed,"easetype",iTween.EaseType.linear));
+	}
+	public void moveTo4(){
+		Invoke("moveTo1",sparkMoveSpeed/2);
+		iTween.MoveTo(type3Spark1,iTween.Hash("y",posY+1.25f,"time",sparkMoveSpeed/2,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(type3Spark2,iTween.Hash("y",posY+1.25f,"time",sparkMoveSpeed/2,"easetype",iTween.EaseType.linear));
+	}
+}
