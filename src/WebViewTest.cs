@@ -1,0 +1,4 @@
+
+public class WebViewTest {
+	public static bool ismoreGamesShowing=false;
+}

@@ -1,0 +1,4 @@
+
+public class gameConfigs {
+	public const string NoAdsDone="NoAdsDone";
+}
