@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the plain parts of UnityEngine that the scripts call, and Engine.Frame (not Unity's) to play frames.
+// Stand-in for the Unity engine: the plain parts of UnityEngine that the scripts call, and Engine (not Unity's) to play frames and empty the scene.
 using System;
 using System.Collections.Generic;
 using System.IO;
