@@ -27,6 +27,11 @@ public class HealthController : MonoBehaviour {
 			
 			GuiTextureSizer(HealthTexture,200,20);
 		}
+		else
+		{
+			HealthTextureObj = GameObject.Find("HealthTexture");
+			HealthTexture = HealthTextureObj.guiTexture;
+		}
 	}
 
 	void Update () 

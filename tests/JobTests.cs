@@ -57,6 +57,18 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void HealthTextureAlreadyInTheSceneIsTheBar() {
+		GUITexture bar = new GameObject("HealthTexture").AddComponent<GUITexture>();
+		HealthController car = Scene.Race();
+		Play(1);
+		for (int hit = 1; hit <= 5; hit++) car.gameObject.SendMessage("OnTriggerEnter", new GameObject("Rock").AddComponent<Collider>());
+		Assert.Equal(100, bar.pixelInset.width);
+		GameObject.Find("Rank").SendMessage("Rank6");
+		Play(1);
+		Assert.False(bar.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void BarHidesOnLevelDoneAndPauseClickAndOnHealthTexShowsIt() {
 		HealthController car = Scene.Race();
 		Play(1);
