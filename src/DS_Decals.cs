@@ -5,7 +5,6 @@ public class DS_Decals : Decals
 {
     protected override DecalsMeshRenderer AddDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
     {
-        DecalsMeshRenderer cDecalsMeshRenderer = a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
-        return cDecalsMeshRenderer;
+        return a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
     }
 }

@@ -5,7 +5,6 @@ public class DS_SkinnedDecals : SkinnedDecals
 {
     protected override SkinnedDecalsMeshRenderer AddSkinnedDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
     {
-        SkinnedDecalsMeshRenderer cSkinnedDecalsMeshRenderer = a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
-        return cSkinnedDecalsMeshRenderer;
+        return a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
     }
 }
