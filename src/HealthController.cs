@@ -79,9 +79,9 @@ public class HealthController : MonoBehaviour {
 
 	}
 
-	void GuiTextureSizer(GUITexture GUITextureName,float GUITextureWidth,float GUITextureHeight)
+	void GuiTextureSizer(GUITexture GUITextureToSize,float GUITextureWidth,float GUITextureHeight)
 	{
-		GUITextureName.pixelInset = new Rect(0,0,Screen.width * (GUITextureWidth/GUIPageWidth),
+		GUITextureToSize.pixelInset = new Rect(0,0,Screen.width * (GUITextureWidth/GUIPageWidth),
 		                                     Screen.height * (GUITextureHeight/GUIPageHeight)
 		                                     );
 		
