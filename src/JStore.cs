@@ -106,7 +106,7 @@ public class JStore : MonoBehaviour {
 		}
 		checkLocks();
 	}
-	void purchaseFailedEvent( string error, int ttt )
+	void purchaseFailedEvent( string error, int response )
 	{
 		onTimeclick=false;	
 		string[] g = new string[3]{"com.daldalor.racingmania3d.noads","com.daldalor.racingmania3d.unlockallbikes","com.daldalor.racingmania3d.unlockallbikesandlevels"};
