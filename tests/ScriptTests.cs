@@ -6,11 +6,11 @@ using UnityEngine;
 using Xunit;
 
 // The engine stand-in's state is static: the tests run one at a time, each from an empty scene.
-public class JobTests {
+public class ScriptTests {
 	const string NoAds = "com.daldalor.racingmania3d.noads", Bikes = "com.daldalor.racingmania3d.unlockallbikes", BikesAndLevels = "com.daldalor.racingmania3d.unlockallbikesandlevels";
 	readonly StringWriter log = new StringWriter();
 
-	public JobTests() {
+	public ScriptTests() {
 		Engine.Clear();
 		PlayerPrefs.DeleteAll();
 		GoogleIABManager.TestReset();
